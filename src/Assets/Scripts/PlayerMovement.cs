@@ -99,6 +99,10 @@ public class PlayerMovement : MonoBehaviour
             {
                 SceneManager.LoadScene("Main Menu");
             }
+            else if (Input.GetKey(KeyCode.R))
+            {
+                SceneManager.LoadScene("Timer");
+            }
         }
     }
     void OnCollisionEnter2D(Collision2D collision)
