@@ -200,9 +200,8 @@ public class Animator : MonoBehaviour
 
     void Update()
     {
-        float from = time;
-        time += Time.deltaTime;
-        foreach ((float at, string function) in events.Where(e => e.at >= from && e.at < time))
+        float from = time, to = time += Time.deltaTime;
+        foreach ((float at, string function) in events.Where(e => e.at >= from && e.at < to))
         {
             gameObject.SendMessage(function, null);
         }
