@@ -59,7 +59,7 @@ public static class Program
         foreach (string word in words)
         {
             GameObject.Find(word)?.GetComponent<Button>()?.onClick.Invoke();
-            if (Enum.TryParse(word, out KeyCode key) && Enum.IsDefined(key))
+            if (Enum.TryParse(word, out KeyCode key) && Enum.GetName(key) == word)
             {
                 held.Add(key);
             }

@@ -36,7 +36,7 @@ public static class Random
 
 public static class Time
 {
-    public static float deltaTime = 0.02f, fixedDeltaTime = 0.02f;
+    public static float deltaTime = 0.02f;
 }
 
 public static class Application
@@ -105,7 +105,7 @@ public class GameObject : Object
 {
     internal List<Component> components = [];
     public Transform transform;
-    public bool activeSelf = true;
+    bool activeSelf = true;
 
     public GameObject(string name)
     {
@@ -163,7 +163,7 @@ public record Collision2D(GameObject gameObject);
 public static class Physics2D
 {
     public static Vector2 gravity = new(0, -9.81f);
-    static readonly HashSet<(Collider2D, Collider2D)> ignored = [], contacts = [];
+    static HashSet<(Collider2D, Collider2D)> ignored = [], contacts = [];
 
     public static void IgnoreCollision(Collider2D a, Collider2D b) => ignored.UnionWith([(a, b), (b, a)]);
 
@@ -193,15 +193,15 @@ public static class Physics2D
 public class Animator : MonoBehaviour
 {
     public Dictionary<string, (float at, string function)[]> clips = [];
-    (float at, string function)[] events = [];
+    string state = "";
     float time;
 
-    public void Play(string state) => (events, time) = (clips.GetValueOrDefault(state, []), 0);
+    public void Play(string state) => (this.state, time) = (state, 0);
 
     void Update()
     {
         float from = time, to = time += Time.deltaTime;
-        foreach ((float at, string function) in events.Where(e => e.at >= from && e.at < to))
+        foreach ((float at, string function) in clips.GetValueOrDefault(state, []).Where(e => e.at >= from && e.at < to))
         {
             gameObject.SendMessage(function, null);
         }

@@ -23,14 +23,14 @@ public class GameTests
         Program.Load();
         Assert.Contains("Player (1.99, 0.00)", Run("10 Play D"));
         Assert.Contains("Player (1.99, 0.60)", Run("Space", "Space"));
-        Run("LeftShift", "");
+        Run("LeftShift", "6");
         Assert.Equal(0.5f, Find("Player").localScale.x);
         Run("RightShift", "");
         Assert.Equal(1, Find("Player").localScale.x);
         Assert.Contains("Energy (0.00, 0.00) 0.9945\n", Run("400 D", "E", "D"));
         Assert.True(GameObject.Find("juice").GetComponent<ParticleSystem>().isPlaying);
         Assert.Contains("Energy (0.00, 0.00) 0.994\n", Run("50", "D"));
-        Assert.Contains("Energy (0.00, 0.00) 1\n", Run("E"));
+        Assert.Contains("Energy (0.00, 0.00) 0.2\n", Run("2100 D", "E"));
     }
 
     [Fact]
@@ -45,7 +45,7 @@ public class GameTests
         Assert.Contains("obstacle (10.00", Run("60 D", "200"));
         Assert.Equal(Find("Player").position.x, Find("Camera").position.x, 2);
         Assert.Contains("Player (11.00", Run("50 A"));
-        Assert.Contains("You Died.", Run("500"));
+        Assert.Matches("You Died.(.|\n)*00:14", Run("1000"));
         Assert.Matches("Sprite(.|\n)*00:00", Run("R", ""));
         Assert.Contains("Play (", Run("200", "Q"));
         Assert.Contains("Play (", Run("Play", "Escape", "Menu"));

@@ -13,7 +13,7 @@ public class EnemyMovement : MonoBehaviour
     
     void Update()
     {
-        if (player && !player.gameObject.GetComponent<PlayerMovement>().Paused)
+        if (player && !player.gameObject.GetComponent<PlayerMovement>().Paused && !player.GetComponent<PlayerMovement>().dead)
         {
             Vector3 newpos = Vector3.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
             transform.position = newpos;

@@ -80,13 +80,13 @@ public class PlayerMovement : MonoBehaviour
 
                     if (movevec != Vector2.zero)
                     {
-                        energyValue -= 0.0005f;
+                        energyValue = System.Math.Max(energyValue - Time.deltaTime / 40, 0);
                     }
                     energyBar.value = energyValue;
 
                     Vector2 moveSpeed = Physics2D.gravity * body.gravityScale + movevec * speed * energyValue;
 
-                    body.MovePosition(body.position + moveSpeed * Time.fixedDeltaTime);
+                    body.MovePosition(body.position + moveSpeed * Time.deltaTime);
                 }
             }
 
